@@ -415,6 +415,7 @@ public class OtherScripts : MonoBehaviour
         {
             otherFlag = true;
             LevelTargetCount = LevelTargetCount - 1;
+            enemydestroy++;
             GlovalScripts.Denstorny_flag = false;
         }
 
