@@ -16,7 +16,6 @@ public class RunCircles2 : MonoBehaviour
     void Start()
     {
         // First we set all variable which needed
-        destroy = false;
         previousWaypoint = 0;
         currentWaypoint = 0;
         transform.LookAt(waypoint[currentWaypoint].transform);
@@ -43,8 +42,7 @@ public class RunCircles2 : MonoBehaviour
             }
             else
 			{
-                // With destroy set, the object is removed on reaching the last waypoint; Start
-                // always clears it, so an inspector value is overwritten.
+                // With destroy set, the object is removed on reaching the last waypoint.
                 if(destroy){
                     Destroy(this.gameObject);
                 }

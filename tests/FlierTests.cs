@@ -70,8 +70,12 @@ public class FlierTests : SceneTests
         Assert.Equal(new[] { 0, 1, 2, 3, 0, 1 }, visits);
         Assert.Equal(10f, s.patrol.GetComponent<Rigidbody>().velocity.magnitude, 3);
 
+        // Set as in the inspector, before Start.
+        Build(1);
         s.patrol.destroy = true;
-        Run(12f);
+        Run(9.8f);
+        Assert.True(s.patrol);
+        Run(0.2f);
         Assert.False(s.patrol);
     }
 
