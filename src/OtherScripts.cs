@@ -24,7 +24,7 @@ public class OtherScripts : MonoBehaviour
 
     public GameObject rain;
     ETPlayer etplayer;
-    AeroplaneUserControl4Axis aixs;
+    AeroplaneUserControl4Axis aeroplaneControl;
     public GameObject[] Platforms;
     public float[] levelTargets;
     public float LevelTargetCount;
@@ -108,7 +108,7 @@ public class OtherScripts : MonoBehaviour
         speedshashke.SetActive(false);
 
         etplayer = (ETPlayer)FindObjectOfType(typeof(ETPlayer));
-        aixs = (AeroplaneUserControl4Axis)FindObjectOfType(typeof(AeroplaneUserControl4Axis));
+        aeroplaneControl = (AeroplaneUserControl4Axis)FindObjectOfType(typeof(AeroplaneUserControl4Axis));
         otherFlag = true;
         firstshowflag = false;
         dummyshow = false;
