@@ -11,13 +11,13 @@ using UnityEngine.UI;
 public class OtherScripts : MonoBehaviour
 {
     GameUI gameUI = null;
-    private float aTime = 0.7f;
+    private float blinkTime = 0.7f;
     private float lvshowtime = 2f;
     public int LevelNo;
     public float firstOthershowtime = 10f;
     public bool lvSuccessflag = true;
     public bool ringTonguaFlag = false;
-    int a = 0;
+    int blinkShade = 0;
     public bool otherFlag = true;
     public GameObject TimeBomb;
     public static bool carrierdestroyflag = false;
@@ -774,22 +774,22 @@ public class OtherScripts : MonoBehaviour
             {
                 LandingMarker2.gameObject.SetActive(true);
             }
-            aTime = aTime - Time.deltaTime;
-            if (aTime < 0)
+            blinkTime = blinkTime - Time.deltaTime;
+            if (blinkTime < 0)
             {
-                if (a == 0)
+                if (blinkShade == 0)
                 {
-                    aTime = 0.7f;
-                    a = 1;
+                    blinkTime = 0.7f;
+                    blinkShade = 1;
                 }
                 else
                 {
-                    aTime = 0.7f;
-                    a = 0;
+                    blinkTime = 0.7f;
+                    blinkShade = 0;
                 }
             }
-            // a is only 0 or 1, giving black or white.
-            ChangRuckMaterial.color = new Color(a, a, a);
+            // blinkShade is only 0 or 1, giving black or white.
+            ChangRuckMaterial.color = new Color(blinkShade, blinkShade, blinkShade);
         }
 
         // Level success freezes the game by setting timeScale to 0, so scaled waits stop.
