@@ -60,7 +60,7 @@ public class OtherScripts : MonoBehaviour
     public Material[] skyboxes;
     public GameObject[] directionalLight;
 
-    bool _SHow = true;
+    bool _Show = true;
 
     public bool dummyshow = false;
 
@@ -453,7 +453,7 @@ public class OtherScripts : MonoBehaviour
                 }
 
                 // In level 0 this block runs every frame once the targets are cleared, resetting
-                // the timer to 3 s each time; the other levels guard it with _SHow so it runs once
+                // the timer to 3 s each time; the other levels guard it with _Show so it runs once
                 // and the blinking text starts only once.
                 if (levelsSuccesfalg == true && LevelTargetCount == 0 && lvSuccessflag == true)
                 {
@@ -483,10 +483,10 @@ public class OtherScripts : MonoBehaviour
 
                 if (levelsSuccesfalg == true && LevelTargetCount == 0 && lvSuccessflag == true)
                 {
-                    if (_SHow == true)
+                    if (_Show == true)
                     {
-                        _SHow = false;
-                        // With _SHow cleared first, lvshowtime is reduced only once, so
+                        _Show = false;
+                        // With _Show cleared first, lvshowtime is reduced only once, so
                         // lvSuccessflag stays true in these levels.
                         lvshowtime = lvshowtime - Time.deltaTime;
                         if (lvshowtime < 0)
@@ -514,9 +514,9 @@ public class OtherScripts : MonoBehaviour
                 }
                 else if (levelsSuccesfalg == true && LevelTargetCount == 0 && lvSuccessflag == true)
                 {
-                    if (_SHow == true)
+                    if (_Show == true)
                     {
-                        _SHow = false;
+                        _Show = false;
                         lvshowtime = lvshowtime - Time.deltaTime;
                         if (lvshowtime < 0)
                         {
@@ -544,9 +544,9 @@ public class OtherScripts : MonoBehaviour
                 }
                 else if (levelsSuccesfalg == true && LevelTargetCount == 0 && lvSuccessflag == true)
                 {
-                    if (_SHow == true)
+                    if (_Show == true)
                     {
-                        _SHow = false;
+                        _Show = false;
                         lvshowtime = lvshowtime - Time.deltaTime;
                         if (lvshowtime < 0)
                         {
@@ -572,9 +572,9 @@ public class OtherScripts : MonoBehaviour
                 }
                 if (levelsSuccesfalg == true && LevelTargetCount == 0 && lvSuccessflag == true)
                 {
-                    if (_SHow == true)
+                    if (_Show == true)
                     {
-                        _SHow = false;
+                        _Show = false;
                         lvshowtime = lvshowtime - Time.deltaTime;
                         if (lvshowtime < 0)
                         {
@@ -601,9 +601,9 @@ public class OtherScripts : MonoBehaviour
 
                 if (levelsSuccesfalg == true && LevelTargetCount == 0 && lvSuccessflag == true)
                 {
-                    if (_SHow == true)
+                    if (_Show == true)
                     {
-                        _SHow = false;
+                        _Show = false;
                         lvshowtime = lvshowtime - Time.deltaTime;
                         if (lvshowtime < 0)
                         {
@@ -638,9 +638,9 @@ public class OtherScripts : MonoBehaviour
 
                 if (levelsSuccesfalg == true && LevelTargetCount == 0 && lvSuccessflag == true)
                 {
-                    if (_SHow == true)
+                    if (_Show == true)
                     {
-                        _SHow = false;
+                        _Show = false;
                         lvshowtime = lvshowtime - Time.deltaTime;
                         if (lvshowtime < 0)
                         {
@@ -673,9 +673,9 @@ public class OtherScripts : MonoBehaviour
 
                 if (levelsSuccesfalg == true && LevelTargetCount == 0 && lvSuccessflag == true)
                 {
-                    if (_SHow == true)
+                    if (_Show == true)
                     {
-                        _SHow = false;
+                        _Show = false;
                         lvshowtime = lvshowtime - Time.deltaTime;
                         if (lvshowtime < 0)
                         {
@@ -710,9 +710,9 @@ public class OtherScripts : MonoBehaviour
                 }
                 else if (levelsSuccesfalg == true && LevelTargetCount == 0 && lvSuccessflag == true)
                 {
-                    if (_SHow == true)
+                    if (_Show == true)
                     {
-                        _SHow = false;
+                        _Show = false;
                         lvshowtime = lvshowtime - Time.deltaTime;
                         if (lvshowtime < 0)
                         {
@@ -744,9 +744,9 @@ public class OtherScripts : MonoBehaviour
                 }
                 else if (levelsSuccesfalg == true && LevelTargetCount == 0 && lvSuccessflag == true)
                 {
-                    if (_SHow == true)
+                    if (_Show == true)
                     {
-                        _SHow = false;
+                        _Show = false;
                         lvshowtime = lvshowtime - Time.deltaTime;
                         if (lvshowtime < 0)
                         {
