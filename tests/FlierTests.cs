@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15 to 19: the propeller, the waypoint fliers, the debris and the badge's tweens.</summary>
+/// <summary>The propeller, the waypoint fliers, the debris and the badge's tweens.</summary>
 public class FlierTests : SceneTests
 {
     [Theory]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 14: OtherScripts in the example's scene.</summary>
+/// <summary>OtherScripts in the example's scene.</summary>
 public class MissionTests : SceneTests
 {
     [Theory]
